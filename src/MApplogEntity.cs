@@ -110,10 +110,10 @@ namespace UpdateCore
             this.ComputerSystemName = SystemInfoHelper.GetSystemName();
             this.ComputerSystemType = SystemInfoHelper.GetSystemType();
             //获取内存信息
-            string pyhsicalsize = SystemInfoHelper.GetTotalPhysicalMemory();
+            string physicalSize = SystemInfoHelper.GetTotalPhysicalMemory();
             // The memory size arrives as text and is parsed as a byte count before being
             // formatted.
-            this.ComputerPhysicalMemory = GetFileSize(Convert.ToDouble(pyhsicalsize));
+            this.ComputerPhysicalMemory = GetFileSize(Convert.ToDouble(physicalSize));
 
             //组件名称
             this.ComponentName = Assembly.GetEntryAssembly().FullName;
